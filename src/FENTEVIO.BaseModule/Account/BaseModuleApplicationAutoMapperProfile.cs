@@ -2,7 +2,6 @@ using AutoMapper;
 using FENTEVIO.BaseModule.Account;
 using Volo.Abp.AutoMapper;
 using Volo.Abp.Identity;
-using EasyAbp.Abp.DynamicMenu.Menus;
 
 namespace FENTEVIO.BaseModule;
 

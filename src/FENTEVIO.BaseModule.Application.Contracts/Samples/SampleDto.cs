@@ -1,0 +1,6 @@
+namespace FENTEVIO.BaseModule.Samples;
+
+public class SampleDto
+{
+    public int Value { get; set; }
+}

@@ -1,0 +1,3 @@
+namespace FENTEVIO.BaseModule.Account;
+
+public class ProfilePictureContainer;

@@ -1,0 +1,5 @@
+using Volo.Abp.Modularity;
+
+namespace FENTEVIO.BaseModule;
+
+public class BaseModuleDomainModule : AbpModule;

@@ -1,0 +1,3 @@
+namespace FENTEVIO.BaseModule.Localization;
+
+public class BaseModuleResource;
