@@ -1,8 +1,9 @@
-// Stand-in for ABP and EasyAbp's dynamic menu, which no registry here serves.
+// Stand-in for ABP and EasyAbp, which no registry here serves.
 using System.Reflection;
 using AutoMapper;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
+using Microsoft.Extensions.Options;
 using Volo.Abp.Application.Services;
 using Volo.Abp.DependencyInjection;
 using Volo.Abp.Modularity;
@@ -19,10 +20,8 @@ namespace Volo.Abp
         public static IServiceProvider Create<TStartupModule>()
         {
             var services = new ServiceCollection().AddSingleton<CurrentUser>().AddSingleton<SettingProvider>();
-            var loaded = new HashSet<Type>();
             void Load(Type type)
             {
-                if (!loaded.Add(type)) return;
                 foreach (var dependency in type.GetCustomAttributes<DependsOnAttribute>().SelectMany(d => d.Types)) Load(dependency);
                 var module = (AbpModule)Activator.CreateInstance(type);
                 module.ConfigureServices(module.Context = new(services));
@@ -43,7 +42,7 @@ namespace Volo.Abp
                 }
             }
             var provider = services.BuildServiceProvider();
-            provider.GetService<IMapper>(); // builds and checks the maps at start
+            provider.GetService<IMapper>(); // checks the maps at start
             return provider;
         }
     }
@@ -154,24 +153,13 @@ namespace Volo.Abp.Domain.Repositories
         Task<TEntity> GetAsync(TKey id);
         Task<TEntity> UpdateAsync(TEntity entity);
     }
-
-    public abstract class Entity : ExtensibleObject
-    {
-        public Guid Id { get; } = Guid.NewGuid();
-    }
-
-    public class InMemoryRepository<TEntity> : Dictionary<Guid, TEntity>, IRepository<TEntity, Guid> where TEntity : Entity
-    {
-        public Task<TEntity> GetAsync(Guid id) => Task.FromResult(this[id]);
-        public Task<TEntity> UpdateAsync(TEntity entity) => Task.FromResult(this[entity.Id] = entity);
-    }
 }
 
 namespace Volo.Abp.BlobStoring
 {
     public interface IBlobContainer
     {
-        Task SaveAsync(string name, byte[] bytes, bool overrideExisting = false);
+        Task SaveAsync(string name, byte[] bytes, bool overrideExisting);
         Task<byte[]> GetAllBytesOrNullAsync(string name);
     }
 
@@ -182,7 +170,7 @@ namespace Volo.Abp.BlobStoring
 
     public class BlobContainer : IBlobContainer
     {
-        public Task SaveAsync(string name, byte[] bytes, bool overrideExisting = false) => throw new NotSupportedException();
+        public Task SaveAsync(string name, byte[] bytes, bool overrideExisting) => throw new NotSupportedException();
         public Task<byte[]> GetAllBytesOrNullAsync(string name) => throw new NotSupportedException();
     }
 
@@ -205,13 +193,22 @@ namespace Volo.Abp.AutoMapper
 
     public class AbpAutoMapperOptions
     {
-        public void AddMaps<TModule>(bool validate = false) => throw new NotSupportedException();
+        internal readonly Dictionary<Assembly, bool> Assemblies = [];
+        public void AddMaps<TModule>(bool validate = false) => Assemblies[typeof(TModule).Assembly] = validate;
     }
 
     public static class AbpAutoMapperExtensions
     {
-        public static IServiceCollection AddAutoMapperObjectMapper<TContext>(this IServiceCollection services) => services;
-        public static IMappingExpression<TSource, TDestination> MapExtraProperties<TSource, TDestination>(this IMappingExpression<TSource, TDestination> map) => throw new NotSupportedException();
+        public static IServiceCollection AddAutoMapperObjectMapper<TContext>(this IServiceCollection services) => services.AddSingleton(p =>
+        {
+            var assemblies = p.GetRequiredService<IOptions<AbpAutoMapperOptions>>().Value.Assemblies;
+            var configuration = new MapperConfiguration(c => c.AddMaps(assemblies.Keys));
+            if (assemblies.ContainsValue(true)) configuration.AssertConfigurationIsValid();
+            return configuration.CreateMapper();
+        });
+
+        // AutoMapper maps ExtraProperties by name.
+        public static IMappingExpression<TSource, TDestination> MapExtraProperties<TSource, TDestination>(this IMappingExpression<TSource, TDestination> map) => map;
     }
 }
 

@@ -8,11 +8,13 @@ using Volo.Abp.Authorization.Permissions;
 using Volo.Abp.BlobStoring;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Modularity;
+using Volo.Abp.ObjectExtending;
 
 namespace Volo.Abp.Identity;
 
-public class IdentityUser : Entity
+public class IdentityUser : ExtensibleObject
 {
+    public Guid Id { get; } = Guid.NewGuid();
     public string UserName { get; set; }
     public string Email { get; set; }
     public string Name { get; set; }
@@ -21,34 +23,46 @@ public class IdentityUser : Entity
     public string PasswordHash { get; set; }
     public DateTimeOffset? LockoutEnd { get; set; }
     public bool IsExternal { get; set; }
+    public List<string> Roles { get; set; } = [];
 
     public void SetConcurrencyStampIfNotNull(string concurrencyStamp) => throw new NotSupportedException();
 }
 
-public class IdentityRole : Entity
+public class IdentityRole
 {
     public string Name { get; set; }
 }
 
 public interface IIdentityUserRepository : IRepository<IdentityUser, Guid>;
 
-public interface IIdentityRoleRepository : IRepository<IdentityRole, Guid>;
+public interface IIdentityRoleRepository;
 
-public class IdentityUserRepository : InMemoryRepository<IdentityUser>, IIdentityUserRepository;
+public class IdentityRoleRepository : IIdentityRoleRepository;
 
-public class IdentityRoleRepository : InMemoryRepository<IdentityRole>, IIdentityRoleRepository;
+public class IdentityUserRepository : Dictionary<Guid, IdentityUser>, IIdentityUserRepository
+{
+    public Task<IdentityUser> GetAsync(Guid id) => Task.FromResult(this[id]);
+    public Task<IdentityUser> UpdateAsync(IdentityUser user) => Task.FromResult(this[user.Id] = user);
+}
 
 public class IdentityUserManager(IIdentityUserRepository users)
 {
-    public Task<IdentityResult> CreateAsync(IdentityUser user, string password) => throw new NotSupportedException();
-    public Task<IdentityUser> GetByIdAsync(Guid id) => throw new NotSupportedException();
-    public Task<List<string>> GetRolesAsync(IdentityUser user) => throw new NotSupportedException();
+    private readonly PasswordHasher<IdentityUser> _hasher = new();
+    public Task<IdentityUser> GetByIdAsync(Guid id) => users.GetAsync(id);
+    public Task<List<string>> GetRolesAsync(IdentityUser user) => Task.FromResult(user.Roles);
     public Task<IdentityResult> SetUserNameAsync(IdentityUser user, string userName) => throw new NotSupportedException();
     public Task<IdentityResult> SetEmailAsync(IdentityUser user, string email) => throw new NotSupportedException();
     public Task<IdentityResult> SetPhoneNumberAsync(IdentityUser user, string phoneNumber) => throw new NotSupportedException();
     public Task<IdentityResult> ChangePasswordAsync(IdentityUser user, string currentPassword, string newPassword) => throw new NotSupportedException();
     public Task<IdentityResult> UpdateAsync(IdentityUser user) => throw new NotSupportedException();
     public Task<IdentityResult> AddPasswordAsync(IdentityUser user, string password) => throw new NotSupportedException();
+
+    public async Task<IdentityResult> CreateAsync(IdentityUser user, string password)
+    {
+        user.PasswordHash = _hasher.HashPassword(user, password);
+        await users.UpdateAsync(user);
+        return IdentityResult.Success;
+    }
 }
 
 public static class AbpIdentityExtensions
@@ -73,8 +87,14 @@ public interface IIdentityUserAppService
 
 public class IdentityUserAppService(IdentityUserManager userManager, IIdentityUserRepository users, IIdentityRoleRepository roles, IOptions<IdentityOptions> options, IPermissionChecker permissions) : ApplicationService, IIdentityUserAppService
 {
-    public virtual Task<IdentityUserDto> CreateAsync(IdentityUserCreateDto input) => throw new NotSupportedException();
     public virtual Task<ListResultDto<IdentityRoleDto>> GetAssignableRolesAsync() => throw new NotSupportedException();
+
+    public virtual async Task<IdentityUserDto> CreateAsync(IdentityUserCreateDto input)
+    {
+        var user = new IdentityUser { UserName = input.UserName, Roles = [.. input.RoleNames] };
+        await userManager.CreateAsync(user, input.Password);
+        return new(user.Id);
+    }
 }
 
 public class AbpIdentityApplicationModule : AbpModule

@@ -1,9 +1,11 @@
 using FENTEVIO.BaseModule;
+using FENTEVIO.BaseModule.Account;
 using FENTEVIO.BaseModule.Identity;
 using FENTEVIO.BaseModule.Samples;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
 using Volo.Abp.Identity;
+using Volo.Abp.Users;
 using Xunit;
 
 public class ModuleTests
@@ -13,9 +15,15 @@ public class ModuleTests
     private T Get<T>() => _app.GetRequiredService<T>();
 
     [Fact]
-    public async Task Sample()
+    public async Task Sample() => Assert.Equal(42, (await Get<ISampleAppService>().GetAsync()).Value);
+
+    [Fact]
+    public async Task CreatedUserSeesOwnProfile()
     {
-        Assert.IsType<MudIdentityUserAppService>(Get<IIdentityUserAppService>());
-        Assert.Equal(42, (await Get<ISampleAppService>().GetAsync()).Value);
+        var users = Get<IIdentityUserAppService>();
+        Assert.IsType<MudIdentityUserAppService>(users);
+        Get<CurrentUser>().Id = (await users.CreateAsync(new("ann", "pw", ["admin"]))).Id;
+        var profile = await Get<IMudProfileAppService>().GetAsync();
+        Assert.Equal(("ann", true, "Active", "admin"), (profile.UserName, profile.HasPassword, profile.Status, profile.Roles[0]));
     }
 }
