@@ -86,7 +86,7 @@ namespace Volo.Abp.Application
 
 namespace Volo.Abp.Application.Dtos
 {
-    public record ListResultDto<T>(IReadOnlyList<T> Items);
+    public record ListResultDto<T>;
 }
 
 namespace Volo.Abp.Application.Services

@@ -28,10 +28,7 @@ public class IdentityUser : ExtensibleObject
     public void SetConcurrencyStampIfNotNull(string concurrencyStamp) => throw new NotSupportedException();
 }
 
-public class IdentityRole
-{
-    public string Name { get; set; }
-}
+public class IdentityRole;
 
 public interface IIdentityUserRepository : IRepository<IdentityUser, Guid>;
 
@@ -75,7 +72,7 @@ public record IdentityUserCreateDto(string UserName, string Password, string[] R
 
 public record IdentityUserDto(Guid Id);
 
-public record IdentityRoleDto(string Name);
+public record IdentityRoleDto;
 
 public class IdentityRoleCreateDto;
 
